@@ -50,7 +50,7 @@ public class GlobalObjectsBehaviour : MonoBehaviour
         GameOptions.Columns = 6;
         GameOptions.AddPlayer(new Player(0, "Player", PINK, true));
         GameOptions.AddPlayer(new Player(1, "CPU", PURPLE, false));
-        GameOptions.setHumanAI(false, 1, MinMax<Ply, GameRules>.MED);
+        GameOptions.setHumanAI(false, 1, MinMax<Ply, GameRules>.NORMAL);
         GameOptions.IsMissere = false;
         GameOptions.SetPlayerAvailableMoves(CramOptions.BOTH, 0); // set default: player 1 can play both ways
         GameOptions.SetPlayerAvailableMoves(CramOptions.BOTH, 1); // set default: player 2 can play both ways

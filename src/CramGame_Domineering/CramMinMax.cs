@@ -30,7 +30,7 @@ namespace CramGame_Domineering
             { // Easy
                 _depth = 1;
             }
-            else if (difficulty == MED)
+            else if (difficulty == NORMAL)
             { // Med
                 if (movesLeft <= 8)
                     _depth = 10000;
