@@ -108,7 +108,7 @@ namespace UnityEngine
 
 	public class Material
 	{
-		public Color color { get; set; }
+		public Color color { get; set; } = new Color(1, 1, 1);
 	}
 
 	public class Renderer : Component
