@@ -72,25 +72,33 @@ namespace UnityEngine.UI
 		public UnityEvent onClick { get; } = new UnityEvent();
 	}
 
-	public class Dropdown : Behaviour
+	/// <summary>
+	/// A control whose value, set to something new, fires onValueChanged; the same value fires nothing.
+	/// </summary>
+	public class ValueControl<T> : Behaviour
+	{
+		public UnityEvent<T> onValueChanged { get; } = new UnityEvent<T>();
+
+		protected void Change(ref T field, T value)
+		{
+			if (!EqualityComparer<T>.Default.Equals(field, value))
+			{
+				field = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+	}
+
+	public class Dropdown : ValueControl<int>
 	{
 		int _value;
-
-		public UnityEvent<int> onValueChanged { get; } = new UnityEvent<int>();
 
 		public List<string> options { get; } = new List<string>();
 
 		public int value
 		{
 			get { return _value; }
-			set
-			{
-				if (_value != value)
-				{
-					_value = value;
-					onValueChanged.Invoke(value);
-				}
-			}
+			set { Change(ref _value, value); }
 		}
 
 		public void ClearOptions()
@@ -104,43 +112,25 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Slider : Behaviour
+	public class Slider : ValueControl<float>
 	{
 		float _value;
-
-		public UnityEvent<float> onValueChanged { get; } = new UnityEvent<float>();
 
 		public float value
 		{
 			get { return _value; }
-			set
-			{
-				if (_value != value)
-				{
-					_value = value;
-					onValueChanged.Invoke(value);
-				}
-			}
+			set { Change(ref _value, value); }
 		}
 	}
 
-	public class InputField : Behaviour
+	public class InputField : ValueControl<string>
 	{
 		string _text = string.Empty;
-
-		public UnityEvent<string> onValueChanged { get; } = new UnityEvent<string>();
 
 		public string text
 		{
 			get { return _text; }
-			set
-			{
-				if (_text != value)
-				{
-					_text = value;
-					onValueChanged.Invoke(value);
-				}
-			}
+			set { Change(ref _text, value); }
 		}
 	}
 }
