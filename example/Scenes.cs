@@ -25,9 +25,9 @@ public static class Scenes
 		GameObject canvas = At("Canvas", 0, 0);
 		canvas.AddComponent<Canvas>();
 		canvas.AddComponent<RectTransform>().rect = new Rect(-500, -500, 1000, 1000);
-		// The template the board copies, kept where no player sees it.
+		// The template the board copies, blank (its material starts white), kept where no player sees it.
 		GameObject square = At("Square", 0, -2000);
-		square.AddComponent<SpriteRenderer>().material.color = new Color(1, 1, 1);
+		square.AddComponent<SpriteRenderer>();
 		square.AddComponent<SquareBehavior>();
 		At("BoardObject", 0, 0).AddComponent<BoardBehaviour>();
 
