@@ -96,8 +96,7 @@ public class Host
 	public string Show()
 	{
 		StringBuilder screen = new StringBuilder("== " + SceneManager.GetActiveScene().name + " ==\n");
-		GameObject board = GameObject.Find("BoardObject");
-		GameObject[,] squares = board == null ? null : board.GetComponent<BoardBehaviour>().Squares;
+		GameObject[,] squares = Squares();
 		for (int row = 0; squares != null && row < squares.GetLength(0); row++)
 		{
 			for (int col = 0; col < squares.GetLength(1); col++)
@@ -172,10 +171,18 @@ public class Host
 		}
 	}
 
+	/// <summary>
+	/// The board's squares, [row, column], or null outside MainGame.
+	/// </summary>
+	static GameObject[,] Squares()
+	{
+		GameObject board = GameObject.Find("BoardObject");
+		return board == null ? null : board.GetComponent<BoardBehaviour>().Squares;
+	}
+
 	static GameObject Square(string[] words)
 	{
-		return GameObject.Find("BoardObject").GetComponent<BoardBehaviour>()
-			.Squares[int.Parse(words[1]), int.Parse(words[2])];
+		return Squares()[int.Parse(words[1]), int.Parse(words[2])];
 	}
 
 	/// <summary>
@@ -211,13 +218,15 @@ public class Host
 			return;
 		}
 
-		if (obj.GetComponent<Slider>() != null)
+		Slider slider = obj.GetComponent<Slider>();
+		Dropdown dropdown = obj.GetComponent<Dropdown>();
+		if (slider != null)
 		{
-			obj.GetComponent<Slider>().value = float.Parse(value, CultureInfo.InvariantCulture);
+			slider.value = float.Parse(value, CultureInfo.InvariantCulture);
 		}
-		else if (obj.GetComponent<Dropdown>() != null)
+		else if (dropdown != null)
 		{
-			obj.GetComponent<Dropdown>().value = int.Parse(value);
+			dropdown.value = int.Parse(value);
 		}
 		else
 		{
