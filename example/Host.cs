@@ -66,8 +66,13 @@ public class Host
 					Set(words[1], words[2]);
 					break;
 				case "key":
+					// A press lasts a few frames.
 					Engine.HeldKeys.Add(Enum.Parse<KeyCode>(words[1]));
-					Frame();
+					for (int i = 0; i < 3; i++)
+					{
+						Frame();
+					}
+
 					Engine.HeldKeys.Clear();
 					break;
 				case "wait":

@@ -14,7 +14,7 @@ public class CanvasHorizontalSelectionBehaviour : MonoBehaviour
     public Vector2 HorizontalSelectionPos;
     public Vector2 VerticalSelectionPos;
 
-    public Color DefaultColour = new Color(201, 201, 201, 255);
+    public Color DefaultColour = new Color(201/255f, 201/255f, 201/255f);
 
     public readonly Vector2 HiddenPos = new Vector2(-100000, -1000000);
 

@@ -39,6 +39,8 @@ public class GlobalObjectsBehaviour : MonoBehaviour
     void OnEnable()
     {
         Debug.Log("OnEnable called");
+        if (Singleton != this)
+            return; // a duplicate destroys itself in Awake and has no options to handle scene events with
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnSceneLoaded; // evoked when sceneloaded
         UnityEngine.SceneManagement.SceneManager.sceneUnloaded += OnSceneUnloaded;
     }
@@ -204,16 +206,17 @@ public class GlobalObjectsBehaviour : MonoBehaviour
     private void SaveGameOptions()
     {
         BinaryFormatter formatter = new BinaryFormatter();
-        FileStream fileStream = File.Open(Application.persistentDataPath + "/settings.dat", FileMode.OpenOrCreate);
-        formatter.Serialize(fileStream, GameOptions);
-        fileStream.Close();
+        using (FileStream fileStream = File.Open(Application.persistentDataPath + "/settings.dat", FileMode.OpenOrCreate))
+        {
+            formatter.Serialize(fileStream, GameOptions);
+        }
     }
 
     void Update()
     { // Back button
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 var scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
                 if (scene.name == "Menu")

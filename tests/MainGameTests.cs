@@ -173,6 +173,7 @@ public class MainGameTests
 
 		host = Play.Start(true).Run("press ButtonMenu", "key Escape");
 		Assert.Contains("== MainGame ==", host.Show());
+		Assert.False(host.Ended);
 		host.Run("press ButtonHowToPlay", "key Escape");
 		Assert.Contains("== MainGame ==", host.Show());
 		Assert.False(host.Ended);

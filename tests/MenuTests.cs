@@ -113,8 +113,10 @@ public class MenuTests
 	[Fact]
 	public void J19_SettingsAreSavedOnASceneChangeAndLoadedAtTheNextStart()
 	{
-		Play.Start().Run("press ButtonMenu", "set InputP2Name Bob", "set SliderColumns 4", "press ButtonBack");
-		Host host = new Host(false);
+		Host host = Play.Start().Run("press ButtonMenu", "press ButtonBack", "press ButtonMenu", "set InputP2Name Bob",
+			"set SliderColumns 4", "press ButtonBack");
+		Assert.DoesNotContain("Exception", host.Show());
+		host = new Host(false);
 		Assert.Equal("Bob", Options.GetPlayer(1).Name);
 		Assert.Equal(". . . .", host.Row(0));
 	}

@@ -15,6 +15,7 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> _objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> _pendingStarts = new List<MonoBehaviour>();
+		internal static readonly List<GameObject> _pendingDestroys = new List<GameObject>();
 
 		/// <summary>
 		/// What Debug.Log and the caught exceptions wrote, oldest first; the host reads and clears it.
@@ -26,6 +27,8 @@ namespace UnityEngine
 		/// </summary>
 		public static readonly HashSet<KeyCode> HeldKeys = new HashSet<KeyCode>();
 
+		internal static readonly HashSet<KeyCode> _keysHeldLastFrame = new HashSet<KeyCode>();
+
 		public static bool QuitRequested;
 
 		public static GameObject[] Objects
@@ -34,7 +37,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs one frame: a pending scene load, every Start that is due, then every Update.
+		/// Runs one frame: a pending scene load, every Start that is due, every Update, then the
+		/// objects that Destroy was called on are removed and the held keys are remembered.
 		/// </summary>
 		public static void RunFrame()
 		{
@@ -43,6 +47,11 @@ namespace UnityEngine
 			{
 				MonoBehaviour behaviour = _pendingStarts[0];
 				_pendingStarts.RemoveAt(0);
+				if (_pendingDestroys.Contains(behaviour.gameObject))
+				{
+					continue; // destroyed in Awake: never started
+				}
+
 				Call(behaviour, "Start");
 				behaviour._started = true;
 			}
@@ -57,6 +66,11 @@ namespace UnityEngine
 					}
 				}
 			}
+
+			_pendingDestroys.ForEach(Remove);
+			_pendingDestroys.Clear();
+			_keysHeldLastFrame.Clear();
+			_keysHeldLastFrame.UnionWith(HeldKeys);
 		}
 
 		/// <summary>
@@ -66,8 +80,10 @@ namespace UnityEngine
 		{
 			_objects.Clear();
 			_pendingStarts.Clear();
+			_pendingDestroys.Clear();
 			Log.Clear();
 			HeldKeys.Clear();
+			_keysHeldLastFrame.Clear();
 			QuitRequested = false;
 			PlayerPrefs.Clear();
 			SceneManager.Reset();
@@ -166,7 +182,7 @@ namespace UnityEngine
 
 		public static void Destroy(GameObject obj)
 		{
-			Engine.Remove(obj);
+			Engine._pendingDestroys.Add(obj);
 		}
 
 		public static void DontDestroyOnLoad(GameObject obj)

@@ -79,9 +79,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key)
+		/// <summary>
+		/// True in the first frame that the key is held.
+		/// </summary>
+		public static bool GetKeyDown(KeyCode key)
 		{
-			return Engine.HeldKeys.Contains(key);
+			return Engine.HeldKeys.Contains(key) && !Engine._keysHeldLastFrame.Contains(key);
 		}
 	}
 
