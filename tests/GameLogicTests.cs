@@ -135,6 +135,7 @@ public class GameLogicTests
 
 		options.SetPlayerAvailableMoves(CramOptions.VERTICAL, 0);
 		Assert.False(options.IsMoveAllowed(CramOptions.HORIZONTAL, 0));
+		Assert.True(options.IsMoveAllowed(CramOptions.HORIZONTAL, 1));
 		Assert.Equal(-1, options.SetPlayerAvailableMoves(3, 0));
 	}
 

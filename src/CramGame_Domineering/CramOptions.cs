@@ -55,7 +55,9 @@ namespace CramGame_Domineering
         {
             if (!IsIndexWithinPlayerBounds(index) || (moveType != HORIZONTAL && moveType != VERTICAL && moveType != BOTH))
                 throw new ArgumentOutOfRangeException();
-            if (_playerIndexToAvailableMoves[index] == moveType || _playerIndexToAvailableMoves[index] == BOTH)
+            int availableMoves;
+            _playerIndexToAvailableMoves.TryGetValue(index, out availableMoves);
+            if (availableMoves == moveType || availableMoves == BOTH)
             {
                 return true;
             }

@@ -215,6 +215,7 @@ namespace CramGame_Domineering
         {
             base.Reset();
             _auxilaryGameState.Clear();
+            _lastPlayerMovedId = -1;
             _board.Reset();
         }
     }
