@@ -163,7 +163,7 @@ namespace CramGame_Domineering
                 commitPly(ply);
                 depth++;
                 float evaluation = minmax(depth, !isMaximizing); // get new children's value
-                if ((isMaximizing && evaluation > bestMove) || (!isMaximizing && evaluation < bestMove) )
+                if ((isMaximizing && evaluation >= bestMove) || (!isMaximizing && evaluation <= bestMove) )
                 {
                     bestMove = evaluation;
                     if (depth - 1 == 0)

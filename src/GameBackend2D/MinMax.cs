@@ -120,8 +120,8 @@ namespace GameBackend2D
 		public virtual M GetBestPly(int difficulty)
 		{
 			difficultySetup(difficulty);
-			// Fresh per search. It is keyed by score and holds root plies that improved the best
-			// value.
+			// Fresh per search. It is keyed by score and holds root plies that reached or improved
+			// the best value.
 			_bestPlies = new SortedDictionary<float, List<M>>();
 			float ourBestValue = minmax(0, true);
 			List<M> temp = new List<M>();
@@ -176,7 +176,7 @@ namespace GameBackend2D
 				// ply made at the root.
 				depth += 1;
 				var bestVal = minmax(depth, !isMaximizing);
-				if ((isMaximizing && bestVal > maxOutcome) || (!isMaximizing && bestVal < maxOutcome))
+				if ((isMaximizing && bestVal >= maxOutcome) || (!isMaximizing && bestVal <= maxOutcome))
 				{
 					maxOutcome = bestVal;
 					if (depth - 1 == 0)
