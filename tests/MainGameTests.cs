@@ -75,7 +75,14 @@ public class MainGameTests
 		host.Run("click 2 5");
 		Assert.Equal(32, Board.CountEmptyCells());
 		Assert.Contains("NotAllowedMoveText: \"Not a Horizontal move!\" PINK", host.Show());
-		host.Run("press ButtonVerticalMoveSelection", "click 3 3");
+		// The computer's first domino lands at random, so click a cell with a free cell below it.
+		int row = 0, column = 0;
+		while (!Board.IsEmpty(row, column) || !Board.IsEmpty(row + 1, column))
+		{
+			column = (column + 1) % 6;
+			row += column == 0 ? 1 : 0;
+		}
+		host.Run("press ButtonVerticalMoveSelection", "click " + row + " " + column);
 		Assert.DoesNotContain("NotAllowedMoveText", host.Show());
 	}
 
