@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// J20: the rules, the options and the search, called as the scripts call them.
+/// The rules, the options and the search, called as the scripts call them.
 /// </summary>
 public class GameLogicTests
 {

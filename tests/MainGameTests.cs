@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1 to J10: the MainGame scene, played through the example's host.
+/// The MainGame scene, played through the example's host.
 /// </summary>
 public class MainGameTests
 {
@@ -20,7 +20,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J1_FirstStartCopiesTheDefaultsAndDrawsTheBoard()
+	public void FirstStartCopiesTheDefaultsAndDrawsTheBoard()
 	{
 		Host host = Play.Start();
 		string screen = host.Show();
@@ -37,7 +37,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J2_ChoosingADirectionMarksItAndASingleAllowedDirectionIsChosenForThePlayer()
+	public void ChoosingADirectionMarksItAndASingleAllowedDirectionIsChosenForThePlayer()
 	{
 		Host host = Play.Start().Run("press ButtonVerticalMoveSelection");
 		string screen = host.Show();
@@ -56,7 +56,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J3_AClickPlacesADominoOnlyOnceADirectionIsChosenAndWhereItFits()
+	public void AClickPlacesADominoOnlyOnceADirectionIsChosenAndWhereItFits()
 	{
 		Host host = Play.Start().Run("click 2 2");
 		Assert.True(Board.IsWholeBoardEmpty());
@@ -87,7 +87,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J4_HoverPreviewsTheDominoAndLeavingRestoresIt()
+	public void HoverPreviewsTheDominoAndLeavingRestoresIt()
 	{
 		Host host = Play.Start().Run("press ButtonHorizontalMoveSelection", "hover 3 5");
 		Assert.Equal(". . . . PINK PINK", host.Row(3));
@@ -99,7 +99,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J5_TheComputerSearchesTheEndgameAndShowsItsMoveLate()
+	public void TheComputerSearchesTheEndgameAndShowsItsMoveLate()
 	{
 		// The computer moves first on a 1 x 4 row, where only the middle domino wins.
 		Host host = Play.Start().Run("press ButtonMenu", "set DropDownP1Diff 2", "set DropDownP2Diff 0",
@@ -112,7 +112,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J6_TheLastToMoveWinsAndLaterClicksAreIgnored()
+	public void TheLastToMoveWinsAndLaterClicksAreIgnored()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "set DropDownP2Diff 0", "set SliderRows 1",
 			"set SliderColumns 3", "press ButtonBack", "press ButtonHorizontalMoveSelection", "click 0 0");
@@ -132,7 +132,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J7_UndoTakesBackTheComputersMoveWithTheOneBefore()
+	public void UndoTakesBackTheComputersMoveWithTheOneBefore()
 	{
 		Host host = Play.Start().Run("press ButtonUndo");
 		Assert.DoesNotContain("ButtonUndo", host.Show());
@@ -150,7 +150,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J8_NewGameEmptiesTheBoardSwitchesTheFirstPlayerAndShowsAnAdEveryOtherTime()
+	public void NewGameEmptiesTheBoardSwitchesTheFirstPlayerAndShowsAnAdEveryOtherTime()
 	{
 		Host host = Play.Start().Run("press ButtonHorizontalMoveSelection", "click 0 0");
 		host.Show();
@@ -169,7 +169,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J9_NavigationAndTheAndroidBackKey()
+	public void NavigationAndTheAndroidBackKey()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "key Escape");
 		Assert.Contains("== Menu ==", host.Show());
@@ -189,7 +189,7 @@ public class MainGameTests
 	}
 
 	[Fact]
-	public void J10_TheMoveDropdownListsTheCurrentPlayersDirections()
+	public void TheMoveDropdownListsTheCurrentPlayersDirections()
 	{
 		Host host = Play.Start();
 		Assert.Contains("MoveSelectionDropdown: 0 (HORIZONTAL; options: HORIZONTAL, VERTICAL)", host.Show());

@@ -3,7 +3,7 @@ using GameBackend2D;
 using Xunit;
 
 /// <summary>
-/// J11 to J19: the Menu scene and the saved settings, played through the example's host.
+/// The Menu scene and the saved settings, played through the example's host.
 /// </summary>
 public class MenuTests
 {
@@ -13,7 +13,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J11_TheMenuOpensOnTheCurrentOptions()
+	public void TheMenuOpensOnTheCurrentOptions()
 	{
 		Host host = Play.Start().Run("press ButtonMenu");
 		string screen = host.Show();
@@ -29,7 +29,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J12_TheSlidersStartANewGameAtTheNewSize()
+	public void TheSlidersStartANewGameAtTheNewSize()
 	{
 		Host host = Play.Start().Run("press ButtonHorizontalMoveSelection", "click 0 0", "press ButtonMenu",
 			"set SliderRows 4", "set SliderColumns 5");
@@ -42,14 +42,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J13_PlayerNamesFollowTheInputFields()
+	public void PlayerNamesFollowTheInputFields()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "set InputP1Name Ann Lee", "press ButtonBack");
 		Assert.Contains("TurnText: \"Turn: Ann Lee\" PINK", host.Show());
 	}
 
 	[Fact]
-	public void J14_PlayerColoursFollowTheDropdowns()
+	public void PlayerColoursFollowTheDropdowns()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "set DropdownP1Colour 2", "press ButtonBack",
 			"press ButtonVerticalMoveSelection", "click 1 0");
@@ -58,7 +58,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J15_EachPlayerIsAPersonOrTheComputerAtADifficulty()
+	public void EachPlayerIsAPersonOrTheComputerAtADifficulty()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "set DropDownP1Diff 4");
 		Assert.False(Options.GetPlayer(0).IsHuman);
@@ -71,7 +71,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J16_AllowedMovesAndThePresets()
+	public void AllowedMovesAndThePresets()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "press DomineeringPreset");
 		Assert.Equal(CramOptions.VERTICAL, Options.GetPlayerAvailableMoves(0));
@@ -90,7 +90,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J17_MisereAndSwitchingTheFirstPlayer()
+	public void MisereAndSwitchingTheFirstPlayer()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "set MissereDropDown 1", "set SwitchFirstPlayerDropDown 0",
 			"press ButtonBack", "press ButtonNewGame");
@@ -104,14 +104,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J18_ThePrivacyPolicyButtonOpensItsAddress()
+	public void ThePrivacyPolicyButtonOpensItsAddress()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "press ButtonPrivacyPolicy");
 		Assert.Contains("log: OpenURL: https://unity3d.com/legal/privacy-policy", host.Show());
 	}
 
 	[Fact]
-	public void J19_SettingsAreSavedOnASceneChangeAndLoadedAtTheNextStart()
+	public void SettingsAreSavedOnASceneChangeAndLoadedAtTheNextStart()
 	{
 		Host host = Play.Start().Run("press ButtonMenu", "press ButtonBack", "press ButtonMenu", "set InputP2Name Bob",
 			"set SliderColumns 4", "press ButtonBack");
