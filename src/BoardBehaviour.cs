@@ -127,12 +127,12 @@ public class BoardBehaviour : MonoBehaviour
 			}
 		}
 
-		// Moving piece 0 is horizontal, so its second cell is one column right. Otherwise it is
+		// A horizontal piece has its second cell one column right. Otherwise it is
 		// one row down.
 		Move lastMove = _lastMove.Move;
 		var piece1Pos = lastMove.GetStartPos();
 		var piece2Pos = new GameBackend2D.Pos();
-		if (_lastMove.Move.GetMovingPiece() == 0)
+		if (_lastMove.Move.GetMovingPiece() == MoveType.HORIZONTAL)
 		{
 			piece2Pos.X = piece1Pos.X + 1;
 			piece2Pos.Y = piece1Pos.Y;

@@ -1,3 +1,4 @@
+using CramGame_Domineering;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -42,10 +43,10 @@ public class CanvasHorizontalSelectionBehaviour : MonoBehaviour
             GlobalObjectsBehaviour.Singleton.GameOptions.GetPlayerAvailableMoves(currentPlayer.Id);
         if ((this.gameObject.name == "ButtonHorizontalMoveSelection"))
         {
-            if (movesAvailable == 0 || movesAvailable == 1)
+            if (movesAvailable == CramOptions.BOTH || movesAvailable == CramOptions.HORIZONTAL)
             {
                 gameObject.transform.position = HorizontalSelectionPos;
-                if (movesAvailable != 0)
+                if (movesAvailable != CramOptions.BOTH)
                 {
                     DoOnClick();
                 }
@@ -58,10 +59,10 @@ public class CanvasHorizontalSelectionBehaviour : MonoBehaviour
         }
         else
         {
-            if (movesAvailable == 0 || movesAvailable == 2)
+            if (movesAvailable == CramOptions.BOTH || movesAvailable == CramOptions.VERTICAL)
             {
                 gameObject.transform.position = VerticalSelectionPos;
-                if (movesAvailable != 0)
+                if (movesAvailable != CramOptions.BOTH)
                 {
                     DoOnClick();
                 }

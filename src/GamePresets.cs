@@ -27,13 +27,13 @@ public class GamePresets : MonoBehaviour
     {
         if (gameObject.name == "CramPreset")
         {
-            GameObject.Find("P1MovesDropDown").GetComponent<Dropdown>().value = 0;
-            GameObject.Find("P2MovesDropDown").GetComponent<Dropdown>().value = 0;
+            GameObject.Find("P1MovesDropDown").GetComponent<Dropdown>().value = CramOptions.BOTH;
+            GameObject.Find("P2MovesDropDown").GetComponent<Dropdown>().value = CramOptions.BOTH;
         }
         else if (gameObject.name == "DomineeringPreset")
         {
-            GameObject.Find("P1MovesDropDown").GetComponent<Dropdown>().value = 2;
-            GameObject.Find("P2MovesDropDown").GetComponent<Dropdown>().value = 1;
+            GameObject.Find("P1MovesDropDown").GetComponent<Dropdown>().value = CramOptions.VERTICAL;
+            GameObject.Find("P2MovesDropDown").GetComponent<Dropdown>().value = CramOptions.HORIZONTAL;
         }
     }
 }

@@ -18,10 +18,10 @@ public class MoveSelectionBehavior : MonoBehaviour {
         // Available-moves setting: 0 lists both directions, 2 lists only VERTICAL, and any other
         // value lists only HORIZONTAL.
         int m = GlobalObjectsBehaviour.Singleton.GameOptions.GetPlayerAvailableMoves(p.Id);
-        if(m == 0) {
+        if(m == CramOptions.BOTH) {
             options.Add("HORIZONTAL");
             options.Add("VERTICAL");
-        }else if(m == 2) {
+        }else if(m == CramOptions.VERTICAL) {
             options.Add("VERTICAL");
         } else {
             options.Add("HORIZONTAL");

@@ -26,9 +26,9 @@ public class OnAvailableMovesChange : MonoBehaviour {
         opts.SetPlayerAvailableMoves(selectVal, pIndex);
 
         // allow/disallow the moves based on new dropdow selection
-        rules.SetPlayerMoveType(0, pIndex, opts.IsMoveAllowed(1, pIndex));
+        rules.SetPlayerMoveType(GameRules.HORIZONTAL, pIndex, opts.IsMoveAllowed(CramOptions.HORIZONTAL, pIndex));
         // Rules move type 0 follows option 1 and type 1 follows option 2, so the two numberings
         // are offset by one.
-        rules.SetPlayerMoveType(1, pIndex, opts.IsMoveAllowed(2, pIndex));
+        rules.SetPlayerMoveType(GameRules.VERTICAL, pIndex, opts.IsMoveAllowed(CramOptions.VERTICAL, pIndex));
     }
 }

@@ -1,3 +1,4 @@
+using CramGame_Domineering;
 using UnityEngine;
 
 public class SelectMoveTextBehavior : MonoBehaviour {
@@ -5,7 +6,7 @@ public class SelectMoveTextBehavior : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // Shown at its editor position only while the current player may choose both directions
-        // (setting 0); otherwise parked off screen.
+        // (BOTH); otherwise parked off screen.
         pos = gameObject.transform.position;
 	}
 
@@ -13,7 +14,7 @@ public class SelectMoveTextBehavior : MonoBehaviour {
     void Update () {
         int moves = GlobalObjectsBehaviour.Singleton.GameOptions.GetPlayerAvailableMoves(GlobalObjectsBehaviour.Singleton.GameRules.GetCurrentPlayer().Id);
 
-        if(moves == 0) { // both moves
+        if(moves == CramOptions.BOTH) {
             gameObject.transform.position = this.pos;
         } else {
             gameObject.transform.position = hidepos;

@@ -307,9 +307,8 @@ public class SquareBehavior : MonoBehaviour {
 
         mRenderer.material.color = OriginalColor;
 
-        // Reset both possible neighbours, because the preview may have used either one (1 equals
-        // THIS_START).
-        GameObject neighbour = this.GetNeighbourSquare(1);
+        // Reset both possible neighbours, because the preview may have used either one.
+        GameObject neighbour = this.GetNeighbourSquare(THIS_START);
         if(neighbour != null) {
             neighbour.GetComponent<SquareBehavior>().ApplyBackupColor();
         }

@@ -14,7 +14,7 @@ namespace CramGame_Domineering
         protected override void difficultySetup(int difficulty)
         {
             int movesLeft = calculateMovesLeft();
-            if (difficulty == 3)
+            if (difficulty == VERY_HARD)
             { // Hard
 
                 if (movesLeft <= 16)
@@ -26,7 +26,7 @@ namespace CramGame_Domineering
                     _depth = 1;
                 }
             }
-            else if (difficulty == 0)
+            else if (difficulty == EASY)
             { // Easy
                 _depth = 1;
             }
@@ -37,7 +37,7 @@ namespace CramGame_Domineering
                 else
                     _depth = 1;
             }
-            else if (difficulty == 2)
+            else if (difficulty == HARD)
             { // expert
                 if (movesLeft <= 12)
                     _depth = 10000;

@@ -64,11 +64,11 @@ namespace CramGame_Domineering
                     Pos pos2Hori = new Pos(row, col + 1);
                     Pos pos2Vert = new Pos(row + 1, col);
 
-                    if (_board.GetPieceAt(pos1) == 0)
+                    if (_board.GetPieceAt(pos1) == EMPTY_CELL)
                     {
                         if (isAllowedVertical() && _board.IsWithinBounds(pos2Vert))
                         { // vertical
-                            if (_board.GetPieceAt(pos2Vert) == 0)
+                            if (_board.GetPieceAt(pos2Vert) == EMPTY_CELL)
                             {
                                 Move move = new Move(pos1, MoveType.VERTICAL);
                                 Ply ply = new Ply(move);
@@ -78,7 +78,7 @@ namespace CramGame_Domineering
 
                         if (isAllowedHorizontal() && _board.IsWithinBounds(pos2Hori))
                         { // horizontal
-                            if (_board.GetPieceAt(pos2Hori) == 0)
+                            if (_board.GetPieceAt(pos2Hori) == EMPTY_CELL)
                             {
                                 Move move2 = new Move(pos1, MoveType.HORIZONTAL);
                                 Ply ply2 = new Ply(move2);
