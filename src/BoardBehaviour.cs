@@ -93,10 +93,8 @@ public class BoardBehaviour : MonoBehaviour
 			{
 				if (board.CountEmptyCells() > 16) // early stage of game
 				{
-					int min = 0;
-					int max = plies.Count;
-					// Random.Range with ints excludes max, so the index stays below plies.Count.
-					int randomIndex = UnityEngine.Random.Range(min, max);
+					// Random.Range with ints excludes its upper bound, so the index stays below plies.Count.
+					int randomIndex = UnityEngine.Random.Range(0, plies.Count);
 					Ply ply = plies[randomIndex];
 					_lastMove = ply;
 					ai = true;

@@ -17,7 +17,6 @@ public class OnMissereChanged : MonoBehaviour {
 	}
 
     public void ValueChangeCheck() {
-        int selectVal = dropDown.value;
         CramOptions options = GlobalObjectsBehaviour.Singleton.GameOptions;
         GameRules rules = GlobalObjectsBehaviour.Singleton.GameRules;
 

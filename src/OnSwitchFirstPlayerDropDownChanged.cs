@@ -19,7 +19,6 @@ public class OnSwitchFirstPlayerDropDownChanged : MonoBehaviour {
     public void ValueChangeCheck() {
         int selectVal = dropDown.value;
         CramOptions options = GlobalObjectsBehaviour.Singleton.GameOptions;
-        GameRules rules = GlobalObjectsBehaviour.Singleton.GameRules;
 
         // Index 0 clears DoSwitchPlayerWhoMovesFirst, any other index sets it; nothing is sent to
         // the rules here.

@@ -11,21 +11,20 @@ public class TextBehaviour : MonoBehaviour {
     /// Maps label object names to the object names of the sliders they mirror.
     /// </summary>
     public TextBehaviour() {
-        Dictionary<string, string> dict = new Dictionary<string, string>();
-        dict.Add("TextRows", "SliderRows");
-        dict.Add("TextColumns", "SliderColumns");
-
-        _textToSlider = dict;
+        _textToSlider = new Dictionary<string, string>
+        {
+            { "TextRows", "SliderRows" },
+            { "TextColumns", "SliderColumns" }
+        };
     }
 	// Use this for initialization
 	void Start () {
         Text textComponent = GetComponent<Text>();
         string name = gameObject.name;
-        string sname = string.Empty;
+        string sname;
 
         // Labels not in the map keep their text.
-        bool ok = _textToSlider.TryGetValue(name, out sname);
-        if (!ok) {
+        if (!_textToSlider.TryGetValue(name, out sname)) {
             return;
         }
 

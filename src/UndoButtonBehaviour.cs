@@ -16,7 +16,6 @@ public class UndoButtonBehaviour : MonoBehaviour, IPointerDownHandler
 
     // Update is called once per frame
     void Update () {
-        var rules = GlobalObjectsBehaviour.Singleton.GameRules;
         var board = GlobalObjectsBehaviour.Singleton.GameBoard;
 
         // While nothing has been placed, the button is disabled and moved off screen.

@@ -6,7 +6,7 @@ using GameBackend2D;
 public class WinnnerMessageBehavior : MonoBehaviour {
     protected Text textComponent;
     public Vector2 HidePos = new Vector2(-1090000, -1010000);
-    public Vector2 InitPos = (Vector2)new Vector3(-13, 98);
+    public Vector2 InitPos = new Vector2(-13, 98);
 
     // Use this for initialization
     void Start () {

@@ -87,8 +87,7 @@ namespace CramGame_Domineering
                     if (depth - 1 == 0)
                     {
                         List<Ply> lst;
-                        bool found = _bestPlies.TryGetValue(evaluation, out lst);
-                        if (found)
+                        if (_bestPlies.TryGetValue(evaluation, out lst))
                         {
                             lst.Add(ply);
                         }
@@ -169,8 +168,7 @@ namespace CramGame_Domineering
                     if (depth - 1 == 0)
                     {
                         List<Ply> lst;
-                        bool found = _bestPlies.TryGetValue(bestMove, out lst);
-                        if (found)
+                        if (_bestPlies.TryGetValue(bestMove, out lst))
                         {
                             lst.Add(ply);
                         }
@@ -210,9 +208,7 @@ namespace CramGame_Domineering
 
         protected override List<Ply> getPossiblePlies()
         {
-
-            List<Ply> plies = _game.GetValidPlies();
-            return plies;
+            return _game.GetValidPlies();
         }
 
         protected override float heuristic()

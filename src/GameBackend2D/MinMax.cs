@@ -123,7 +123,7 @@ namespace GameBackend2D
 			// Fresh per search. It is keyed by score and holds root plies that reached or improved
 			// the best value.
 			_bestPlies = new SortedDictionary<float, List<M>>();
-			float ourBestValue = minmax(0, true);
+			minmax(0, true);
 			List<M> temp = new List<M>();
 			// SortedDictionary iterates keys in ascending order, so temp ends as the list with the
 			// highest score. If nothing was recorded, temp stays empty and indexing it throws.
@@ -141,7 +141,7 @@ namespace GameBackend2D
 			_bestPlies = new SortedDictionary<float, List<M>>();
 			// The window starts as the full float range. float.MinValue is the most negative
 			// float.
-			float ourBestValue = alphaBeta(0, true, float.MinValue, float.MaxValue);
+			alphaBeta(0, true, float.MinValue, float.MaxValue);
 			List<M> temp = new List<M>();
 			foreach (KeyValuePair<float, List<M>> entry in _bestPlies)
 			{
@@ -182,8 +182,7 @@ namespace GameBackend2D
 					if (depth - 1 == 0)
 					{
 						List<M> temp;
-						bool containsKey = _bestPlies.TryGetValue(maxOutcome,out temp); 
-						if (containsKey)
+						if (_bestPlies.TryGetValue(maxOutcome, out temp))
 						{
 							temp.Add(ply);
 						}
