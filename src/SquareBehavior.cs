@@ -165,11 +165,11 @@ public class SquareBehavior : MonoBehaviour {
         // Otherwise look for a ply of the same type that starts one cell back, so clicking the
         // second half of a domino also places it; an off-board previous cell is skipped.
         if (mtype == MoveType.HORIZONTAL) {
-            Pos xx = new Pos(Row, Column - 1);
-            if (GlobalObjectsBehaviour.Singleton.GameBoard.IsWithinBounds(xx)) {
+            Pos previousPos = new Pos(Row, Column - 1);
+            if (GlobalObjectsBehaviour.Singleton.GameBoard.IsWithinBounds(previousPos)) {
                 foreach (Ply p in plies) {
                     Pos pos = p.Move.GetStartPos();
-                    if (pos.X == xx.X && pos.Y == xx.Y) {
+                    if (pos.X == previousPos.X && pos.Y == previousPos.Y) {
                         if (mtype == p.Move.GetMovingPiece())
                             return OTHER_START;
                     }
@@ -177,11 +177,11 @@ public class SquareBehavior : MonoBehaviour {
             }
 
         } else {
-            Pos xx = new Pos(Row - 1, Column);
-            if (GlobalObjectsBehaviour.Singleton.GameBoard.IsWithinBounds(xx)) {
+            Pos previousPos = new Pos(Row - 1, Column);
+            if (GlobalObjectsBehaviour.Singleton.GameBoard.IsWithinBounds(previousPos)) {
                 foreach (Ply p in plies) {
                     Pos pos = p.Move.GetStartPos();
-                    if (pos.X == xx.X && pos.Y == xx.Y) {
+                    if (pos.X == previousPos.X && pos.Y == previousPos.Y) {
                         if (mtype == p.Move.GetMovingPiece())
                             return OTHER_START;
                     }
@@ -209,15 +209,15 @@ public class SquareBehavior : MonoBehaviour {
 
         // getMoveType runs here too, so hovering with no direction selected also starts the
         // select-move prompt and throws.
-        int c = inAvailableMoves();
+        int inmoves = inAvailableMoves();
 
-        if (c == NO_AVAIL_MOVES) {
+        if (inmoves == NO_AVAIL_MOVES) {
             return;
         }
 
         // The neighbour is at +1 for THIS_START and -1 for OTHER_START; an off-board neighbour
         // means no preview.
-        GameObject neighbour = this.GetNeighbourSquare(c);
+        GameObject neighbour = this.GetNeighbourSquare(inmoves);
         if (neighbour == null) {
             return;
         }

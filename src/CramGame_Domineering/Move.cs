@@ -4,12 +4,12 @@ namespace CramGame_Domineering
 {
     public struct Move: IMove<MoveType>
     {
-        private MoveType _posType {get; set;}
+        private MoveType _moveType {get; set;}
         private Pos _pos {get; set;}
 
-        public Move(Pos pos, MoveType posType)
+        public Move(Pos pos, MoveType moveType)
         {
-            _posType = posType;
+            _moveType = moveType;
             _pos = pos;
         }
 
@@ -20,7 +20,7 @@ namespace CramGame_Domineering
 
         public MoveType GetMovingPiece()
         {
-            return _posType;
+            return _moveType;
         }
 
         public Pos GetStartPos()
