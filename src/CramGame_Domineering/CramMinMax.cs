@@ -15,7 +15,7 @@ namespace CramGame_Domineering
         {
             int movesLeft = calculateMovesLeft();
             if (difficulty == VERY_HARD)
-            { // Hard
+            {
 
                 if (movesLeft <= 16)
                 {
@@ -27,18 +27,18 @@ namespace CramGame_Domineering
                 }
             }
             else if (difficulty == EASY)
-            { // Easy
+            {
                 _depth = 1;
             }
             else if (difficulty == NORMAL)
-            { // Med
+            {
                 if (movesLeft <= 8)
                     _depth = 10000;
                 else
                     _depth = 1;
             }
             else if (difficulty == HARD)
-            { // expert
+            {
                 if (movesLeft <= 12)
                     _depth = 10000;
                 else
