@@ -108,9 +108,8 @@ public class BoardBehaviour : MonoBehaviour
 				}
 				else // late game stage
 				{
-					Ply ply;
 					// Search depth follows this player's difficulty, as mapped in difficultySetup.
-					ply = minMax.GetBestPlyAlphaBeta(
+					Ply ply = minMax.GetBestPlyAlphaBeta(
 						GlobalObjectsBehaviour.Singleton.GameOptions.getAiDif(
 							GlobalObjectsBehaviour.Singleton.GameRules.GetCurrentPlayer().Id));
 					_lastMove = ply;

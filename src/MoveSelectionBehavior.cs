@@ -8,8 +8,7 @@ public class MoveSelectionBehavior : MonoBehaviour {
     
     // Use this for initialization
 	void Start () {
-        Dropdown dd;
-        dd = GetComponent<Dropdown>();
+        Dropdown dd = GetComponent<Dropdown>();
         // Clear the editor's options so the list holds only the directions this player may use.
         dd.ClearOptions();
 

@@ -133,11 +133,9 @@ namespace CramGame_Domineering
 
         public int ApproximateMovesLeft()
         {
-            int moveCount = 0;
             int emptyCellCount = _board.CountEmptyCells();
             int pairs = emptyCellCount / 2; 
-            moveCount = pairs*2;
-            return moveCount;
+            return pairs*2;
         }
 
         /// <summary>
