@@ -79,7 +79,7 @@ public class MainGameTests
 		int row = 0, column = 0;
 		while (!Board.IsEmpty(row, column) || !Board.IsEmpty(row + 1, column))
 		{
-			column = (column + 1) % 6;
+			column = (column + 1) % Board.GetColumns();
 			row += column == 0 ? 1 : 0;
 		}
 		host.Run("press ButtonVerticalMoveSelection", "click " + row + " " + column);
